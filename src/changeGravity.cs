@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class changeGravity : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Each entry by the ball or box flips that body's gravity, so passing through twice restores
+	/// it.
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		if (other.name == "ball" || other.name == "box") {
+			other.GetComponent<Rigidbody> ().useGravity = !other.GetComponent<Rigidbody> ().useGravity;
+			GetComponent<AudioSource>().Play();
+		}
+	}
+}

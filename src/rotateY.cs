@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class rotateY : MonoBehaviour {
+
+	/// <summary>
+	/// Not used by the code shown.
+	/// </summary>
+	private float rotSpeed = 65.0f;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+}
