@@ -27,8 +27,7 @@ public static class Levels {
 		b.moveParticlesUp = dusts[0]; b.moveParticlesDown = dusts[1]; b.moveParticlesLeft = dusts[2]; b.moveParticlesRight = dusts[3];
 		b.impact = Obj("impact", parent: go.transform).AddComponent<AudioSource>();
 		b.bigImpact = Obj("bigImpact", parent: go.transform).AddComponent<AudioSource>();
-		b.fSpeeder = Obj("speeder", x, y, z);
-		b.fSpeeder.AddComponent<speeder>();
+		Obj("speeder", x, y, z).AddComponent<speeder>();
 		GameObject cam = Obj("camera", x, y + 3, z - 8);
 		cam.AddComponent<camera>().camGame = cam.AddComponent<Camera>();
 
