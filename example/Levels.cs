@@ -27,7 +27,10 @@ public static class Levels {
 		b.moveParticlesUp = dusts[0]; b.moveParticlesDown = dusts[1]; b.moveParticlesLeft = dusts[2]; b.moveParticlesRight = dusts[3];
 		b.impact = Obj("impact", parent: go.transform).AddComponent<AudioSource>();
 		b.bigImpact = Obj("bigImpact", parent: go.transform).AddComponent<AudioSource>();
-		Obj("speeder", x, y, z).AddComponent<speeder>();
+		// The speeder turns with the camera; its flat child gives the ball a level forward.
+		GameObject speeder = Obj("speeder", x, y, z);
+		speeder.AddComponent<speeder>();
+		b.fSpeeder = Obj("flat speeder", x, y, z, speeder.transform);
 		GameObject cam = Obj("camera", x, y + 3, z - 8);
 		cam.AddComponent<camera>().camGame = cam.AddComponent<Camera>();
 

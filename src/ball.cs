@@ -244,7 +244,7 @@ public class ball : MonoBehaviour {
 
 
 		//the speeder is the invisible character that the camera always looks at. It rotates so as to move based on where the camera is
-		Transform sTransform = speeder.transform;
+		Transform sTransform = fSpeeder.transform;
 		// Only yaw is kept, so forward stays horizontal and pushes never lift the ball or drive it
 		// into the floor.
 		sTransform.eulerAngles = new Vector3 (0, sTransform.eulerAngles.y, 0);
