@@ -42,7 +42,7 @@ Show("ball enters the portal");
 GameObject.Find("goal").SendMessage("OnTriggerEnter", Ball().GetComponent<Collider>());
 RunUntil("hubhub");
 Show("ball enters basic1's goal");
-Console.WriteLine("  portal at " + GameObject.Find("portal to basic1").transform.position
+Console.WriteLine("  portal at " + V(GameObject.Find("portal to basic1").transform.position)
 	+ ", siren material " + GameObject.Find("siren").GetComponent<MeshRenderer>().material.name);
 
 Host.Press(KeyCode.Escape);
@@ -62,7 +62,9 @@ static void Show(string step) {
 	foreach (string line in Host.gui) Console.WriteLine("  GUI: " + line);
 	foreach (Text t in UnityEngine.Object.FindObjectsOfType(typeof(Text)).Cast<Text>()) Console.WriteLine("  Text " + t.name + ": " + t.text);
 	GameObject b = Ball();
-	if (b) Console.WriteLine("  ball at " + b.transform.position + ", velocity " + b.GetComponent<Rigidbody>().velocity);
+	if (b) Console.WriteLine("  ball at " + V(b.transform.position) + ", velocity " + V(b.GetComponent<Rigidbody>().velocity));
 	Console.WriteLine("  gems " + PlayerPrefs.GetInt("gems") + ", hasBall " + PlayerPrefs.GetInt("hasBall")
 		+ ", hub " + PlayerPrefs.GetString("hub") + ", mapX " + (PlayerPrefs.HasKey("mapX") ? PlayerPrefs.GetFloat("mapX").ToString() : "none"));
 }
+
+static string V(Vector3 v) => $"({v.x:0.00}, {v.y:0.00}, {v.z:0.00})";

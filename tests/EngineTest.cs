@@ -44,5 +44,17 @@ public abstract class EngineTest {
 		for (int i = 0; i < frames && Level != level; i++) Host.Frame();
 	}
 
+	/// <summary>A wall between the follow camera and the speeder, 3.5 units behind the speeder.</summary>
+	protected static GameObject Wall(string material) {
+		GameObject wall = Levels.Obj("wall", 0, 2.5f, -4);
+		wall.transform.localScale = new Vector3(10, 10, 1);
+		wall.AddComponent<BoxCollider>();
+		wall.AddComponent<MeshRenderer>().material = new Material { name = material };
+		return wall;
+	}
+
+	protected static float CameraDistance =>
+		Vector3.Distance(GameObject.Find("camera").transform.position, GameObject.Find("speeder").transform.position);
+
 	protected static bool Drawn(string text) => Host.gui.Any(l => l.Contains(text));
 }

@@ -58,18 +58,14 @@ public class JobTests : EngineTest {
 	[Fact]
 	public void J5_a_wall_pulls_the_camera_in_and_clear_view_lets_it_out() {
 		Play("basic1");
-		GameObject cam = GameObject.Find("camera"), speeder = GameObject.Find("speeder");
-		Assert.Equal(speeder.transform, cam.transform.parent);
-		float normal = Vector3.Distance(cam.transform.position, speeder.transform.position);
-		GameObject wall = Levels.Obj("wall", 0, 2.5f, -4);
-		wall.transform.localScale = new Vector3(10, 10, 1);
-		wall.AddComponent<BoxCollider>();
-		wall.AddComponent<MeshRenderer>();
+		Assert.Equal(GameObject.Find("speeder").transform, GameObject.Find("camera").transform.parent);
+		float normal = CameraDistance;
+		GameObject wall = Wall("Rock");
 		Host.Frame();
-		Assert.Equal(3.5f / 8 * normal, Vector3.Distance(cam.transform.position, speeder.transform.position), 2);
+		Assert.Equal(3.5f / 8 * normal, CameraDistance, 2);
 		Object.Destroy(wall);
 		Host.Frames(2);
-		Assert.Equal(normal, Vector3.Distance(cam.transform.position, speeder.transform.position), 2);
+		Assert.Equal(normal, CameraDistance, 2);
 	}
 
 	[Fact]

@@ -56,18 +56,14 @@ public class RuleTests : EngineTest {
 	[Fact]
 	public void Follow_camera_ignores_glass_and_suppression() {
 		Play("basic1");
-		GameObject cam = GameObject.Find("camera"), speeder = GameObject.Find("speeder");
-		float normal = Vector3.Distance(cam.transform.position, speeder.transform.position);
-		GameObject wall = Levels.Obj("wall", 0, 2.5f, -4);
-		wall.transform.localScale = new Vector3(10, 10, 1);
-		wall.AddComponent<BoxCollider>();
-		wall.AddComponent<MeshRenderer>().material = new Material { name = "Glass (Instance)" };
+		float normal = CameraDistance;
+		GameObject wall = Wall("Glass (Instance)");
 		Host.Frame();
-		Assert.Equal(normal, Vector3.Distance(cam.transform.position, speeder.transform.position), 3);
+		Assert.Equal(normal, CameraDistance, 3);
 		wall.GetComponent<MeshRenderer>().material.name = "Rock";
-		cam.GetComponent<camera>().suppressCameraZooming = true;
+		GameObject.Find("camera").GetComponent<camera>().suppressCameraZooming = true;
 		Host.Frame();
-		Assert.Equal(normal, Vector3.Distance(cam.transform.position, speeder.transform.position), 3);
+		Assert.Equal(normal, CameraDistance, 3);
 	}
 
 	[Fact]
@@ -159,5 +155,179 @@ public class RuleTests : EngineTest {
 		ball.justCamera = true;
 		Host.Frame();
 		Assert.True(Ball.GetComponent<MeshRenderer>().enabled);
+	}
+
+	[Fact]
+	public void Room_camera_stops_orbiting_once_turned_and_without_lookAt_faces_the_main_camera_upside_down() {
+		Play("room", () => {
+			Levels.Ball();
+			pointAtAndRotate p = Levels.Obj("roomCam", 0, 5, -10).AddComponent<pointAtAndRotate>();
+			p.lookAt = GameObject.Find("ball");
+			Levels.Obj("billboard", 5, 1, 0).AddComponent<pointAtAndRotate>();
+		});
+		Transform room = GameObject.Find("roomCam").transform, board = GameObject.Find("billboard").transform;
+		Assert.True(board.rotation * new Vector3(0, 1, 0) is { y: < 0 });
+		Assert.True((board.forward - (GameObject.Find("camera").transform.position - board.position).normalized).magnitude < 1e-3f);
+		Object.Destroy(board.gameObject);
+		Host.Frame();
+		Host.SetAxis("Right stick X axis", 1);
+		Host.Frame();
+		Host.SetAxis("Right stick X axis", 0);
+		Vector3 turned = room.position;
+		Host.Frames(30);
+		Assert.Equal(0, Vector3.Distance(turned, room.position), 4);
+	}
+
+	[Fact]
+	public void Goals_pay_a_gem_once_skip_on_F9_F10_F11_roll_credits_and_wait_for_the_ball_in_intro() {
+		PlayerPrefs.SetString("hub", "hubhub");
+		PlayerPrefs.SetInt("basic1", 3);
+		Play("basic1");
+		Tap(KeyCode.F9, KeyCode.F10, KeyCode.F11);
+		Host.Frame();
+		Assert.Equal("hubhub", Level);
+		Assert.Equal(0, PlayerPrefs.GetInt("gems"));
+		Assert.Equal(1, PlayerPrefs.GetInt("basic1"));
+		Host.AddLevel("credits", () => { });
+		Play("end", () => { Levels.Ball(); Levels.Trigger<Goal>("goal", 0, 0, 9).credits = true; });
+		Enter(GameObject.Find("goal").transform);
+		RunUntil("credits", 90);
+		Assert.Equal("credits", Level);
+		Play("intro");
+		Enter(GameObject.Find("goal").transform);
+		Host.Frames(90);
+		Assert.Equal("intro", Level);
+		Assert.True(Ball.GetComponent<Collider>().enabled);
+	}
+
+	[Fact]
+	public void Portal_ignores_other_objects_and_keeps_its_sirens_and_preview_until_earned() {
+		Play("hubhub");
+		GameObject crate = Levels.Obj("crate");
+		crate.AddComponent<BoxCollider>();
+		Enter(GameObject.Find("portal to basic1").transform, crate);
+		Host.Frames(60);
+		Assert.Equal("hubhub", Level);
+		Assert.Equal("red", GameObject.Find("siren").GetComponent<MeshRenderer>().material.name);
+		Assert.Null(GameObject.Find("preview").GetComponent<SpriteRenderer>().sprite);
+	}
+
+	[Fact]
+	public void Teleport_without_a_full_landing_spot_clears_mapX_and_UpForce_follows_its_mapX_rule() {
+		PlayerPrefs.SetFloat("mapX", 2);
+		Play("jump", () => {
+			Levels.Ball();
+			Levels.Trigger<Teleport>("teleport", 0, 0, 0).target = "basic1";
+			Levels.Trigger<UpForce>("unsetOnly", 0, 0, 0).gameObject.AddComponent<Rigidbody>();
+			UpForce setOnly = Levels.Trigger<UpForce>("setOnly", 0, 0, 0);
+			setOnly.gameObject.AddComponent<Rigidbody>();
+			setOnly.onlyIfMapXSet = true;
+			setOnly.onlyIfMapXUnset = false;
+		});
+		Assert.Equal(0, GameObject.Find("unsetOnly").GetComponent<Rigidbody>().velocity.y);
+		Assert.Equal(2, GameObject.Find("setOnly").GetComponent<Rigidbody>().velocity.y, 4);
+		Enter(GameObject.Find("teleport").transform);
+		Assert.False(PlayerPrefs.HasKey("mapX"));
+	}
+
+	[Fact]
+	public void Pickups_only_take_the_ball_once_and_wipe_and_quit_triggers_destroy_anything_else() {
+		PlayerPrefs.SetInt("hasBomb", 0);
+		Play("shop", () => {
+			Levels.Ball();
+			Levels.Trigger<getBomb>("getBomb", 0, 0, 0);
+			Levels.Trigger<getBall>("getBall", 0, 0, 0);
+			Levels.Trigger<DeleteSave>("wipe", 0, 0, 0);
+			Levels.Trigger<exitGame>("exit", 0, 0, 0);
+		});
+		Enter(GameObject.Find("getBomb").transform);
+		Enter(GameObject.Find("getBall").transform, GameObject.Find("box"));
+		Host.Frame();
+		Assert.Equal(0, PlayerPrefs.GetInt("hasBomb"));
+		Assert.False(PlayerPrefs.HasKey("hasBall"));
+		Assert.False(GameObject.Find("getBomb").GetComponent<AudioSource>().isPlaying || Drawn("to bomb"));
+		GameObject a = Levels.Obj("a"), b = Levels.Obj("b");
+		a.AddComponent<BoxCollider>();
+		b.AddComponent<BoxCollider>();
+		Enter(GameObject.Find("wipe").transform, a);
+		Enter(GameObject.Find("exit").transform, b);
+		Host.Frame();
+		Assert.False(a || b || Host.quit);
+		Assert.Equal("shop", Level);
+	}
+
+	[Fact]
+	public void Banner_counts_blank_for_blank1_and_gravity_flips_back_on_a_second_pass() {
+		PlayerPrefs.SetInt("blank", 1);
+		PlayerPrefs.SetInt("blank1", 1);
+		Play("hall", () => {
+			Levels.Ball();
+			Levels.Label<CompletionBanner>("banner").levels = new System.Collections.Generic.List<string> { "blank1" };
+			Levels.Trigger<changeGravity>("flip", 0, 0, 0);
+		});
+		Assert.Equal("2 / 20", GameObject.Find("banner").GetComponent<UnityEngine.UI.Text>().text);
+		Enter(GameObject.Find("flip").transform);
+		Enter(GameObject.Find("flip").transform);
+		Assert.True(Ball.GetComponent<Rigidbody>().useGravity);
+	}
+
+	[Fact]
+	public void Impact_force_kicks_along_z_and_intro_music_resumes_the_second_track() {
+		PlayerPrefs.SetFloat("leftOffAt2", 30);
+		Play("intro2", () => {
+			playFromLeftOff p = Levels.Ball().gameObject.AddComponent<playFromLeftOff>();
+			p.music = Levels.Obj("music").AddComponent<AudioSource>();
+			p.music2 = Levels.Obj("music2").AddComponent<AudioSource>();
+			Levels.Trigger<impactNoise>("crate", 0, 0, 0).impactForce = true;
+			GameObject.Find("crate").AddComponent<Rigidbody>();
+		});
+		Host.Frames(30);
+		GameObject.Find("crate").SendMessage("OnCollisionEnter", new Collision());
+		Assert.Equal(5, GameObject.Find("crate").GetComponent<Rigidbody>().velocity.z);
+		Assert.False(GameObject.Find("music").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(30.5f, PlayerPrefs.GetFloat("leftOffAt2"), 2);
+	}
+
+	[Fact]
+	public void Mutate_needs_a_first_win_the_ball_shrinks_back_from_2_and_cheats_toggle() {
+		PlayerPrefs.SetInt("won", 1);
+		PlayerPrefs.SetInt("mutate", 0);
+		Play("basic1");
+		Tap(KeyCode.M);
+		Host.Frame();
+		Assert.Equal("basic1", Level);
+		PlayerPrefs.SetInt("mutate", 1);
+		Host.Frames(30 * 11);
+		Assert.Equal(1.9f, Ball.transform.localScale.x, 3);
+		Tap(KeyCode.H);
+		Assert.Equal(0, PlayerPrefs.GetInt("hasBomb"));
+		Tap(KeyCode.F10, KeyCode.F11, KeyCode.F12);
+		Assert.Equal(1, PlayerPrefs.GetInt("cheats"));
+		Tap(KeyCode.F1);
+		Assert.Equal(-1, PlayerPrefs.GetInt("gems"));
+		Tap(KeyCode.H);
+		Assert.Equal(1, PlayerPrefs.GetInt("hasBomb") * PlayerPrefs.GetInt("hasCube"));
+		Host.AddLevel("Map0", () => Levels.Ball());
+		Tap(KeyCode.F3);
+		Host.Frame();
+		Assert.Equal("Map0", Level);
+		Tap(KeyCode.F10, KeyCode.F11, KeyCode.F12);
+		Assert.False(PlayerPrefs.HasKey("cheats"));
+	}
+
+	[Fact]
+	public void Final_goal_with_noGUI_draws_no_credits_and_sets_no_win() {
+		PlayerPrefs.SetInt("noGUI", 1);
+		Play("sat1", () => {
+			Levels.Ball();
+			SaturnTransition s = Levels.Trigger<SaturnTransition>("final", 0, 0, 0);
+			s.saturn = Levels.Obj("saturn");
+			s.saturn.AddComponent<AudioSource>();
+			s.goal = s.plat = s.gameObject;
+		});
+		Enter(GameObject.Find("final").transform);
+		Host.Frame();
+		Assert.False(Drawn("M. Mode"));
+		Assert.False(PlayerPrefs.HasKey("won"));
 	}
 }

@@ -36,6 +36,10 @@ namespace Steamworks {
 	public static class SteamUserStats {
 		public static uint GetNumAchievements() => (uint)SteamHost.names.Count;
 		public static string GetAchievementName(uint index) => index < SteamHost.names.Count ? SteamHost.names[(int)index] : "";
-		public static bool SetAchievement(string name) => SteamHost.names.Contains(name) && SteamHost.achieved.Add(name) | true;
+		public static bool SetAchievement(string name) {
+			if (!SteamHost.names.Contains(name)) return false;
+			SteamHost.achieved.Add(name);
+			return true;
+		}
 	}
 }

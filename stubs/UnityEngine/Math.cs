@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public static Vector3 operator /(Vector3 a, float f) => new Vector3(a.x / f, a.y / f, a.z / f);
 		internal SN.Vector3 Num => new SN.Vector3(x, y, z);
 		internal static Vector3 From(SN.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Quaternion {
