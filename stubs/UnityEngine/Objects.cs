@@ -66,7 +66,7 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true, kept, prefab;
+		internal bool activeSelf = true, kept;
 		public int layer;
 		public Transform transform { get; }
 		public GameObject gameObject => this;
