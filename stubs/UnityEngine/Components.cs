@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class Camera : Behaviour {
-		public static Camera main => Host.Active().SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled);
+		public static Camera main => Host.Components<Camera>().FirstOrDefault(c => c.enabled);
 	}
 
 	public enum ForceMode { Force, Impulse }
@@ -41,7 +41,7 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			float best = maxDistance;
-			foreach (Collider c in Host.Active().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled)) {
+			foreach (Collider c in Host.Components<Collider>().Where(c => c.enabled)) {
 				Vector3 centre = c.transform.position, size = c.transform.lossyScale;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				float[] o = { ray.origin.x - centre.x, ray.origin.y - centre.y, ray.origin.z - centre.z };

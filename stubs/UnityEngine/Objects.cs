@@ -56,7 +56,7 @@ namespace UnityEngine {
 		}
 
 		public static Object[] FindObjectsOfType(System.Type type) {
-			IEnumerable<Object> found = type == typeof(GameObject) ? Host.Active() : Host.Active().SelectMany(g => g.components).Where(type.IsInstanceOfType);
+			IEnumerable<Object> found = type == typeof(GameObject) ? Host.Active() : Host.Components<Component>().Where(type.IsInstanceOfType);
 			Object[] all = found.ToArray();
 			var result = (Object[])System.Array.CreateInstance(type, all.Length);
 			all.CopyTo(result, 0);
