@@ -18,7 +18,7 @@ public class changeGravity : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
 		if (other.name == "ball" || other.name == "box") {
-			other.GetComponent<Rigidbody> ().useGravity = !other.GetComponent<Rigidbody> ().useGravity;
+			other.GetComponentInParent<Rigidbody> ().useGravity = !other.GetComponentInParent<Rigidbody> ().useGravity;
 			GetComponent<AudioSource>().Play();
 		}
 	}

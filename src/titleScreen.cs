@@ -24,6 +24,7 @@ public class titleScreen : MonoBehaviour {
 	void OnLevelWasLoaded(int level){
 		if(collectPicsMode) {
 			print(Application.loadedLevelName + "!!" + level);
+			collectUps = 0;
 			capturePic();
 		}
 	}

@@ -16,7 +16,9 @@ public class RuleTests : EngineTest {
 		Tap(KeyCode.F12, KeyCode.F11);
 		Assert.False(PlayerPrefs.HasKey("hasBall"));
 		Assert.Equal(1, PlayerPrefs.GetInt("noGUI"));
-		Host.Frames(105);
+		Host.Frames(150);
+		Assert.Equal("intro", Level);
+		RunUntil("basic1");
 		Assert.False(Drawn("Press Any Key"));
 		foreach (string level in new[] { "mainMenu", "intro", "hubhub", "basic1" }) Assert.True(File.Exists(level + "_Preview.png"));
 	}
@@ -268,6 +270,13 @@ public class RuleTests : EngineTest {
 		Assert.Equal("2 / 20", GameObject.Find("banner").GetComponent<UnityEngine.UI.Text>().text);
 		Enter(GameObject.Find("flip").transform);
 		Enter(GameObject.Find("flip").transform);
+		Assert.True(Ball.GetComponent<Rigidbody>().useGravity);
+		PlayerPrefs.SetInt("hasCube", 1);
+		Tap("Y");
+		Enter(GameObject.Find("flip").transform, GameObject.Find("box"));
+		Assert.False(Ball.GetComponent<Rigidbody>().useGravity);
+		Assert.True(GameObject.Find("flip").GetComponent<AudioSource>().isPlaying);
+		Enter(GameObject.Find("flip").transform, GameObject.Find("box"));
 		Assert.True(Ball.GetComponent<Rigidbody>().useGravity);
 	}
 
