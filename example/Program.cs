@@ -53,7 +53,7 @@ Show("Esc");
 static GameObject Ball() => GameObject.Find("ball");
 
 static void RunUntil(string level) {
-	for (int i = 0; i < 600 && Application.loadedLevelName != level; i++) Host.Frame();
+	for (int i = 0; i < 900 && Application.loadedLevelName != level; i++) Host.Frame();
 	Host.Frame();
 }
 

@@ -61,7 +61,7 @@ public class Goal : MonoBehaviour {
 			timeScalar=Mathf.Max(timeScalar,0);
 			
 			timeScalar2-=Time.deltaTime*tFactor2;
-			timeScalar2=Mathf.Max(timeScalar,0);
+			timeScalar2=Mathf.Max(timeScalar2,0);
 			
 			// scalar rises from 0 to 1 as timeScalar falls at 1 per second; each frame the winner
 			// covers that fraction of the remaining gap, so at 0.5 it halves.

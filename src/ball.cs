@@ -57,7 +57,7 @@ public class ball : MonoBehaviour {
 	public static bool playing = false;
 	public static bool justCamera = false;
 	public static bool purpleMode = false;
-	private static bool CHEATS = PlayerPrefs.GetInt("cheats") == 1;
+	private static bool CHEATS;
 	private static bool startsWithGravity;
 	private static GameObject me;
 
@@ -108,6 +108,7 @@ public class ball : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		CHEATS = PlayerPrefs.GetInt("cheats") == 1;
 		turnOffDusts();
 		string loadedLevel = Application.loadedLevelName;
 		// Counts entries per level under the key "<levelName>_enters"; camera.quitLevelSpitOut
@@ -279,14 +280,14 @@ public class ball : MonoBehaviour {
 			ballbody.AddForce(v3);
 			ballbody.AddForce(v2);
 			if (dirX < 0) {
-				moveParticlesDown.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirX) * 150;
+				moveParticlesLeft.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirX) * 150;
 				moveParticlesLeft.GetComponent<ParticleSystem>().enableEmission = true;
 			} else if (dirX > 0) {
-				moveParticlesDown.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirX) * 150;
+				moveParticlesRight.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirX) * 150;
 				moveParticlesRight.GetComponent<ParticleSystem>().enableEmission = true;
 			}
 			if (dirZ < 0) {
-				moveParticlesDown.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirZ) * 150;
+				moveParticlesUp.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirZ) * 150;
 				moveParticlesUp.GetComponent<ParticleSystem>().enableEmission = true;
 			} else if (dirZ > 0) {
 				moveParticlesDown.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirZ) * 150;

@@ -30,7 +30,7 @@ public class camera : MonoBehaviour {
     public static bool fly = false;
     float camSens = 0.15f;
 
-    private static bool CHEATS = PlayerPrefs.GetInt("cheats") == 1;
+    private static bool CHEATS;
 
 	float time = 5;
     float alpha = 1;
@@ -40,6 +40,7 @@ public class camera : MonoBehaviour {
     void Start()
     {
 		showAMsg = true;
+        CHEATS = PlayerPrefs.GetInt("cheats") == 1;
         // With camRoom present the level opens in the room view with play stopped; otherwise play
         // starts at once.
         Cursor.visible = false;
@@ -254,8 +255,9 @@ public class camera : MonoBehaviour {
 
         if (hitInfo.collider && !suppressCameraZooming)
         {
-            // Glass does not pull the camera in. A collider with no MeshRenderer would throw here.
-            if (!hitInfo.collider.gameObject.GetComponent<MeshRenderer>().material.name.Contains("Glass"))
+            // Glass does not pull the camera in; a collider with no MeshRenderer has no glass, so it does.
+            MeshRenderer hitRenderer = hitInfo.collider.gameObject.GetComponent<MeshRenderer>();
+            if (hitRenderer == null || !hitRenderer.material.name.Contains("Glass"))
                 setCameraDistance(hitInfo.distance);
 		} else {
 			setCameraDistance (initialRelativePosition.magnitude);

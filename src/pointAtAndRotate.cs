@@ -89,13 +89,13 @@ public class pointAtAndRotate : MonoBehaviour {
 		}
 
 
-				// The 0.5 dead zone means small mouse moves never rotate, and lookAt is assumed
-				// non-null here.
-				if (rightInputX > 0.5f) {
+				// The 0.5 dead zone means small mouse moves never rotate; with no lookAt there is
+				// nothing to turn around.
+				if (rightInputX > 0.5f && lookAt != null) {
 						    gameObject.transform.RotateAround (lookAt.transform.position, Vector3.up, rightInputX * 40 * Time.deltaTime );
 						    // Any manual turn stops the automatic orbit for good.
 						    playerOverrode = true;
-				} else if (rightInputX < -0.5f) {
+				} else if (rightInputX < -0.5f && lookAt != null) {
 						    gameObject.transform.RotateAround (lookAt.transform.position, Vector3.up, rightInputX * 40 * Time.deltaTime );
 						    playerOverrode = true;
 				} else if (!playerOverrode && lookAt != null) {

@@ -13,8 +13,7 @@ public class rotateForward : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 				if (!going) { return; }
-				// transform.forward is a world vector used in local space, so the axis changes
-				// with rotation.
-				transform.Rotate (transform.forward * (rotSpeed * Time.deltaTime));
+				// Rotate works in local space, so Vector3.forward is the object's own forward axis.
+				transform.Rotate (Vector3.forward * (rotSpeed * Time.deltaTime));
 		}
 }

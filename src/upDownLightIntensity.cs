@@ -10,10 +10,12 @@ public class upDownLightIntensity : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Direction flips once intensity leaves 0..3, so it may overshoot by one frame's step
-		// before turning.
-		if(thisLight.intensity <= 0f || thisLight.intensity >= 3f) {
-			alternator = !alternator;
+		// Direction turns up at 0 and down at 3, so a frame that overshoots is followed back into
+		// range.
+		if(thisLight.intensity <= 0f) {
+			alternator = true;
+		} else if(thisLight.intensity >= 3f) {
+			alternator = false;
 		}
 		if(alternator) {
 			// 1.4 per second gives a full sweep between 0 and 3 in about 2.1 seconds.

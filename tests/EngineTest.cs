@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -14,7 +13,6 @@ public abstract class EngineTest {
 		Host.Reset();
 		SteamHost.Reset();
 		ball.playing = ball.justCamera = ball.trigger1 = camera.fly = false;
-		typeof(ball).GetField("CHEATS", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 		Levels.Register();
 	}
@@ -40,7 +38,7 @@ public abstract class EngineTest {
 	protected static void Enter(Component trigger, GameObject other = null) =>
 		trigger.gameObject.SendMessage("OnTriggerEnter", (other ?? Ball).GetComponent<Collider>());
 
-	protected static void RunUntil(string level, int frames = 300) {
+	protected static void RunUntil(string level, int frames = 700) {
 		for (int i = 0; i < frames && Level != level; i++) Host.Frame();
 	}
 

@@ -155,8 +155,8 @@ public class JobTests : EngineTest {
 		PlayerPrefs.SetString("hub", "hubhub");
 		Play("basic1");
 		Enter(GameObject.Find("goal").transform);
-		Host.Frames(30);
-		Assert.True(Ball.transform.localScale.x < 0.6f);
+		Host.Frames(60);
+		Assert.Equal(0.9f, Ball.transform.localScale.x, 2);
 		RunUntil("hubhub");
 		Assert.Equal(1, PlayerPrefs.GetInt("gems"));
 		Assert.Equal(1, PlayerPrefs.GetInt("basic1"));
@@ -360,6 +360,11 @@ public class JobTests : EngineTest {
 		Assert.InRange(T("randomScale").localScale.x, 0.9f, 1.1f);
 		Assert.NotEqual(1, T("randomScale").localScale.x);
 		Assert.Null(GameObject.Find("drop"));
+		Light lamp = GameObject.Find("lamp").GetComponent<Light>();
+		Host.Frame(3);
+		float overshot = lamp.intensity;
+		Host.Frames(2);
+		Assert.Equal(2.8f / 60, Mathf.Abs(overshot - lamp.intensity), 3);
 	}
 
 	[Fact]

@@ -62,7 +62,10 @@ public class RuleTests : EngineTest {
 		GameObject wall = Wall("Glass (Instance)");
 		Host.Frame();
 		Assert.Equal(normal, CameraDistance, 3);
-		wall.GetComponent<MeshRenderer>().material.name = "Rock";
+		Object.Destroy(wall.GetComponent<MeshRenderer>());
+		Host.Frames(2);
+		Assert.True(CameraDistance < normal - 1);
+		wall.AddComponent<MeshRenderer>().material = new Material { name = "Rock" };
 		GameObject.Find("camera").GetComponent<camera>().suppressCameraZooming = true;
 		Host.Frame();
 		Assert.Equal(normal, CameraDistance, 3);
@@ -170,8 +173,6 @@ public class RuleTests : EngineTest {
 		Transform room = GameObject.Find("roomCam").transform, board = GameObject.Find("billboard").transform;
 		Assert.True(board.rotation * new Vector3(0, 1, 0) is { y: < 0 });
 		Assert.True((board.forward - (GameObject.Find("camera").transform.position - board.position).normalized).magnitude < 1e-3f);
-		Object.Destroy(board.gameObject);
-		Host.Frame();
 		Host.SetAxis("Right stick X axis", 1);
 		Host.Frame();
 		Host.SetAxis("Right stick X axis", 0);
@@ -193,7 +194,9 @@ public class RuleTests : EngineTest {
 		Host.AddLevel("credits", () => { });
 		Play("end", () => { Levels.Ball(); Levels.Trigger<Goal>("goal", 0, 0, 9).credits = true; });
 		Enter(GameObject.Find("goal").transform);
-		RunUntil("credits", 90);
+		Host.Frames(98, 1);
+		Assert.Equal("end", Level);
+		Host.Frames(4, 1);
 		Assert.Equal("credits", Level);
 		Play("intro");
 		Enter(GameObject.Find("goal").transform);
@@ -322,6 +325,10 @@ public class RuleTests : EngineTest {
 		Assert.Equal("Map0", Level);
 		Tap(KeyCode.F10, KeyCode.F11, KeyCode.F12);
 		Assert.False(PlayerPrefs.HasKey("cheats"));
+		PlayerPrefs.SetInt("cheats", 1);
+		Play("basic1");
+		Tap(KeyCode.F2);
+		Assert.Equal(0, PlayerPrefs.GetInt("gems"));
 	}
 
 	[Fact]
