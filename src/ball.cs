@@ -316,9 +316,6 @@ public class ball : MonoBehaviour {
 			}
 		}
 
-		float s = 0.5f;
-		float factor = 2.6f;
-		float maxResize = 6f;
         if (PlayerPrefs.GetInt("hasCube") == 1)
         {
 			if (yButton) {

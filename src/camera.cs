@@ -66,7 +66,6 @@ public class camera : MonoBehaviour {
         lastMouse = new Vector3(transform.eulerAngles.x + lastMouse.x, transform.eulerAngles.y + lastMouse.y, 0);
         transform.eulerAngles = lastMouse;
         lastMouse = Input.mousePosition;
-        float f = 0.0f;
         Vector3 p = GetBaseInput();
         if (Input.GetKey(KeyCode.LeftShift))
         {
@@ -88,8 +87,7 @@ public class camera : MonoBehaviour {
         if (Input.GetKey(KeyCode.Space))
         { 
             transform.Translate(p);
-            Vector3 newPo = transform.position;
-            newPosition.x = newPo.x;
+            newPosition.x = transform.position.x;
             newPosition.z = transform.position.z;
             transform.position = newPosition;
         }

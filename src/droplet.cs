@@ -14,9 +14,7 @@ public class droplet : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 				if (smooshing) {
-						float temp; 
-						Vector3 tempVec = transform.localScale;
-						temp = tempVec.y - Time.deltaTime * factor;
+						float temp = transform.localScale.y - Time.deltaTime * factor;
 						// Clamped at 0.01 so the squash never reaches zero or negative scale.
 						temp = Mathf.Max (temp, 0.01f);
 						transform.localScale = new Vector3 (transform.localScale.x, temp, transform.localScale.z);

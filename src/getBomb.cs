@@ -39,14 +39,12 @@ public class getBomb : MonoBehaviour {
 						// faster than the given seconds.
 						totalDisplayTime -= Time.deltaTime;
 						if (totalDisplayTime > 0) {
-						float z = this.transform.position.z;
 						GUIStyle helloStyle = new GUIStyle();
 						helloStyle.alignment = TextAnchor.LowerCenter;
 						helloStyle.normal.textColor = Color.yellow;
 						helloStyle.fontSize = 50;
 
-						string text3 = "Ⓑ to bomb (right mouse button)";
-						GUI.Label(new Rect(0, 0, Screen.width, Screen.height), text3, helloStyle);
+						GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "Ⓑ to bomb (right mouse button)", helloStyle);
 
 					}
 				}

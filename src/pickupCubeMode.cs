@@ -31,14 +31,12 @@ public class pickupCubeMode : MonoBehaviour {
 		if (justPickedUp) {
 				totalDisplayTime -= Time.deltaTime;
 				if (totalDisplayTime > 0) {
-				float z = this.transform.position.z;
 				GUIStyle helloStyle = new GUIStyle();
 				helloStyle.alignment = TextAnchor.LowerCenter;
 				helloStyle.normal.textColor = Color.yellow;
 				helloStyle.fontSize = 50;
 
-				string text3 = "Ⓨ to cube (left mouse button)";
-				GUI.Label(new Rect(0, 0, Screen.width, Screen.height), text3, helloStyle);
+				GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "Ⓨ to cube (left mouse button)", helloStyle);
 				}
 		}
 		}

@@ -40,10 +40,6 @@ public class titleScreen : MonoBehaviour {
 			}
 		} else {
 
-			bool buttonA = Input.GetButton("A");
-			bool buttonB = Input.GetButton("B");
-			bool buttonX = Input.GetButton("X");
-			bool buttonY = Input.GetButton("Y");
 			// Both keys must go down in the same frame; F11 alone then also starts picture mode
 			// below.
 			if(Input.GetKeyDown(KeyCode.F12) && Input.GetKeyDown(KeyCode.F11)) {
@@ -76,7 +72,6 @@ public class titleScreen : MonoBehaviour {
 	}
 
 	void OnGUI() {
-		float theZ = transform.position.z;
 		GUIStyle labStyle = new GUIStyle();
 		labStyle.alignment = TextAnchor.LowerCenter;
 		labStyle.normal.textColor = new Color(1f,1f,1f,fontC);
@@ -84,13 +79,11 @@ public class titleScreen : MonoBehaviour {
 		// Brightness rises by deltaTime/40 each GUI call; OnGUI can run several times a frame, so
 		// the fade may be faster.
 		fontC += Time.deltaTime/factor;
-		float theFont = fontC;
-		labStyle.normal.textColor = new Color(theFont,theFont,theFont);
-		string scoreString = "Press Any Key";
+		labStyle.normal.textColor = new Color(fontC,fontC,fontC);
 		// noGUI is 1 only in picture mode, keeping the prompt out of previews.
 		if(PlayerPrefs.GetInt("noGUI") == 1) {
 		} else {
-		GUI.Label(new Rect(0,0,Screen.width,Screen.height), scoreString,labStyle);
+		GUI.Label(new Rect(0,0,Screen.width,Screen.height), "Press Any Key",labStyle);
 		}
 	}
 }

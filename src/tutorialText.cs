@@ -27,41 +27,35 @@ public class tutorialText : MonoBehaviour {
 		labStyle.normal.textColor = Color.white;
 		labStyle.fontSize = 40;
 		labStyle.font = f;
-		float tst = Time.timeSinceLevelLoad;
 		int h = 120;
 		float theFont = fontC;
 		labStyle.normal.textColor = new Color(theFont,theFont,0f);
-		string ab4 = "Left stick to go (WASD on keyboard)";
-		GUI.Label(new Rect(0,h,Screen.width,Screen.height), ab4,labStyle);
+		GUI.Label(new Rect(0,h,Screen.width,Screen.height), "Left stick to go (WASD on keyboard)",labStyle);
 		// Each z threshold reveals one more line 40 pixels lower and 0.1 dimmer; past z 55 all
 		// five show, the last at 0.6 yellow.
 		if(theZ > 10f) {
 			h += 40;
 			theFont -= 0.1f;
 			labStyle.normal.textColor = new Color(theFont,theFont,0f);
-			string ab2 = "Right stick for camera (Mouse, Mouse Wheel to adjust, F9 to invert)";
-			GUI.Label(new Rect(0,h,Screen.width,Screen.height), ab2,labStyle);
+			GUI.Label(new Rect(0,h,Screen.width,Screen.height), "Right stick for camera (Mouse, Mouse Wheel to adjust, F9 to invert)",labStyle);
 		}
 		if(theZ > 20f) {
 			h += 40;
 			theFont -= 0.1f;
 			labStyle.normal.textColor = new Color(theFont,theFont,0f);
-			string ab7 = "Ⓧ to reset level (R on keyboard)";
-			GUI.Label(new Rect(0,h,Screen.width,Screen.height), ab7,labStyle);
+			GUI.Label(new Rect(0,h,Screen.width,Screen.height), "Ⓧ to reset level (R on keyboard)",labStyle);
 		}
 		if(theZ > 30f) {
 			h += 40;
 			theFont -= 0.1f;
 			labStyle.normal.textColor = new Color(theFont,theFont,0f);
-			string ab8 = "START to exit level (Esc on keyboard)";
-			GUI.Label(new Rect(0,h,Screen.width,Screen.height), ab8,labStyle);
+			GUI.Label(new Rect(0,h,Screen.width,Screen.height), "START to exit level (Esc on keyboard)",labStyle);
 		}
 		if(theZ > 55f) {
 			h += 40;
 			theFont -= 0.1f;
 			labStyle.normal.textColor = new Color(theFont,theFont,0f);
-			string ab5 = "Get the ball";
-			GUI.Label(new Rect(0,h,Screen.width,Screen.height), ab5,labStyle);
+			GUI.Label(new Rect(0,h,Screen.width,Screen.height), "Get the ball",labStyle);
 		}
 		if(theZ > 70f) {
 			seenTut = true;
