@@ -139,11 +139,11 @@ public class ball : MonoBehaviour {
 		foreach (GameObject obj in objs) {
 			// Each snapshot is a new empty GameObject used as a Transform holder; these are also
 			// created in the scene itself.
-			Transform got = new GameObject().transform;
-			got.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, obj.transform.localPosition.z);
-			got.localRotation = new Quaternion(obj.transform.localRotation.x, obj.transform.localRotation.y, obj.transform.localRotation.z, obj.transform.localRotation.w);
-			got.localScale = new Vector3(obj.transform.localScale.x, obj.transform.localScale.y, obj.transform.localScale.z);
-			ledger.Add(obj, got);
+			Transform snapshot = new GameObject().transform;
+			snapshot.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, obj.transform.localPosition.z);
+			snapshot.localRotation = new Quaternion(obj.transform.localRotation.x, obj.transform.localRotation.y, obj.transform.localRotation.z, obj.transform.localRotation.w);
+			snapshot.localScale = new Vector3(obj.transform.localScale.x, obj.transform.localScale.y, obj.transform.localScale.z);
+			ledger.Add(obj, snapshot);
 
 			if (obj.transform.parent == null)
 				ledgerParentless.Add(obj);
@@ -155,11 +155,11 @@ public class ball : MonoBehaviour {
 		if (justCamera)
 			return;
 
-		float nowVelocity = GetComponent<Rigidbody> ().velocity.sqrMagnitude;
+		float squaredSpeed = GetComponent<Rigidbody> ().velocity.sqrMagnitude;
 		if (impact != null && bigImpact != null) {
 
 			// Threshold is on squared speed, so 11 means roughly 3.3 units per second.
-			if (nowVelocity >= 11f) {
+			if (squaredSpeed >= 11f) {
 				bigImpact.Play ();
 			} else {
 				impact.Play ();
@@ -260,25 +260,25 @@ public class ball : MonoBehaviour {
 				speed += boxMoveBonus;
 			}
 
-			Vector3 v1 = sTransform.forward;
-			Vector3 v3 = v1;
+			Vector3 forward = sTransform.forward;
+			Vector3 forwardPush = forward;
 			// The stick is split by L1 share: for dirX=1 and dirZ=-1 each axis gets half of speed,
 			// so a diagonal is not stronger than a straight push. The sum is nonzero here because
 			// of the guard above.
-			float moveFactor1 = Mathf.Abs(dirZ) / (Mathf.Abs(dirX) + Mathf.Abs(dirZ));
+			float forwardShare = Mathf.Abs(dirZ) / (Mathf.Abs(dirX) + Mathf.Abs(dirZ));
 			// Stick Y is negated so that up (keyboard W, -1) pushes away from the camera.
-			float magForce1 = -dirZ * speed * moveFactor1;
+			float forwardForce = -dirZ * speed * forwardShare;
 
 			// Rotating forward 90 degrees about Y gives the camera-relative right vector.
-			Vector3 v2 = Quaternion.Euler(0f, 90f, 0f) * v1;
-			float moveFactor2 = Mathf.Abs(dirX) / (Mathf.Abs(dirX) + Mathf.Abs(dirZ));
-			float magForce2 = dirX * speed * moveFactor2;
+			Vector3 sidePush = Quaternion.Euler(0f, 90f, 0f) * forward;
+			float sideShare = Mathf.Abs(dirX) / (Mathf.Abs(dirX) + Mathf.Abs(dirZ));
+			float sideForce = dirX * speed * sideShare;
 
 			//Apply forces tangentional to the camera (so that it pushes away from the camera, and left and right)
-			v3.Scale(new Vector3(magForce1 * Time.deltaTime, magForce1 * Time.deltaTime,magForce1 * Time.deltaTime));
-			v2.Scale(new Vector3(magForce2 * Time.deltaTime, magForce2 * Time.deltaTime, magForce2 * Time.deltaTime));
-			ballbody.AddForce(v3);
-			ballbody.AddForce(v2);
+			forwardPush.Scale(new Vector3(forwardForce * Time.deltaTime, forwardForce * Time.deltaTime,forwardForce * Time.deltaTime));
+			sidePush.Scale(new Vector3(sideForce * Time.deltaTime, sideForce * Time.deltaTime, sideForce * Time.deltaTime));
+			ballbody.AddForce(forwardPush);
+			ballbody.AddForce(sidePush);
 			if (dirX < 0) {
 				moveParticlesLeft.GetComponent<ParticleSystem>().emissionRate = Mathf.Abs(dirX) * 150;
 				moveParticlesLeft.GetComponent<ParticleSystem>().enableEmission = true;

@@ -21,9 +21,9 @@ public class colideAfterTime : MonoBehaviour {
 				}
 				
 		time += Time.deltaTime;
-		float temp = time / timeToColideWithPlayer;
+		float scale = time / timeToColideWithPlayer;
 		// Scale reaches 0.5 at the collide time and keeps growing afterwards, with no upper clamp.
-		temp = temp * 0.5f;
-		this.transform.localScale = new Vector3(temp, temp, temp);
+		scale = scale * 0.5f;
+		this.transform.localScale = new Vector3(scale, scale, scale);
 	}
 }

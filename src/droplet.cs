@@ -14,15 +14,15 @@ public class droplet : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 				if (smooshing) {
-						float temp = transform.localScale.y - Time.deltaTime * factor;
+						float scaleY = transform.localScale.y - Time.deltaTime * factor;
 						// Clamped at 0.01 so the squash never reaches zero or negative scale.
-						temp = Mathf.Max (temp, 0.01f);
-						transform.localScale = new Vector3 (transform.localScale.x, temp, transform.localScale.z);
-						GetComponent<SphereCollider> ().radius = temp * 0.5f;
+						scaleY = Mathf.Max (scaleY, 0.01f);
+						transform.localScale = new Vector3 (transform.localScale.x, scaleY, transform.localScale.z);
+						GetComponent<SphereCollider> ().radius = scaleY * 0.5f;
 
 						// The exact comparison works because Max returns the 0.01 literal once the
 						// clamp applies.
-						if (temp == 0.01f) {
+						if (scaleY == 0.01f) {
 								framesToLiveAfterSmoosh --;
 								transform.localRotation = new Quaternion();
 						}

@@ -8,7 +8,7 @@ public class impactNoise : MonoBehaviour {
 	/// Impacts during the first 0.4 s after start are ignored.
 	/// </summary>
 	float initialDelay = 0.4f; //this is needed for situations where there would normally be an undesirable track when things are set up
-	bool gogo = false;
+	bool armed = false;
 	public bool impactForce = false; //some game objects just bounce off their own impactMaterial so they need a little force added on impact
 	// Use this for initialization
 	void Start () {
@@ -17,16 +17,16 @@ public class impactNoise : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!gogo) {
+		if (!armed) {
 				timePassed += Time.deltaTime;
 				if (timePassed > initialDelay) {
-						gogo = true;
+						armed = true;
 				}
 		}
 	}
 
 	void OnCollisionEnter(Collision other) {
-		if (gogo) {
+		if (armed) {
 			// With no external source, this object's own AudioSource is used.
 			if (impact == null) { //if no impact defined use the normal one always playing from this script
 				if (impactForce) { //impact force doesn't occur in the above case since it's only for something like the moving boxes

@@ -106,9 +106,9 @@ public class pointAtAndRotate : MonoBehaviour {
 
 
 				//now go to main camera if a button pressed (for testing)
-				bool nextCallTime = Input.GetButton ("A") || Input.GetMouseButtonDown(0);
+				bool goToNextCam = Input.GetButton ("A") || Input.GetMouseButtonDown(0);
 				// Starts the hand-over to nextCam.
-				if (nextCallTime) {
+				if (goToNextCam) {
 						goingToNewCam = true;
 				}
 				

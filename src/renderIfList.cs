@@ -12,15 +12,15 @@ public class renderIfList : MonoBehaviour {
 		
 		// Update is called once per frame
 		void Update () {
-				bool gogo = true;
+				bool allHaveKeys = true;
 				foreach (string level in levels) {
 						// Every level only needs to have a key, whatever its value; an empty list
 						// always shows.
 						if (!PlayerPrefs.HasKey (level)) {
-								gogo = false;
+								allHaveKeys = false;
 						}
 				}
 
-				gameObject.SetActive (gogo);
+				gameObject.SetActive (allHaveKeys);
 		}
 }
