@@ -45,7 +45,7 @@ public class Goal : MonoBehaviour {
 			GUIStyle style=new GUIStyle();
 			style.alignment=TextAnchor.MiddleCenter;
 			style.fontSize=30;
-			style.normal.textColor=new Color(1,1,1,1);
+			style.normal.textColor=Color.white;
 		}
 	}
 	

@@ -22,7 +22,7 @@ public class SaturnTransition : MonoBehaviour {
 		{		
 			GUIStyle style=new GUIStyle();
 			style.alignment=TextAnchor.LowerCenter;
-			style.normal.textColor=new Color(1,1,1,1);
+			style.normal.textColor=Color.white;
 			style.fontSize=45;
 			
 			// With noGUI at 1, the labels are skipped and won is never set.

@@ -362,7 +362,7 @@ public class ball : MonoBehaviour {
 				go.transform.position = new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z);
 
 				transform.localScale = new Vector3(transform.localScale.x + cubeAlternator * ballSizeChangeFactor, transform.localScale.y + cubeAlternator * ballSizeChangeFactor, transform.localScale.z + cubeAlternator * ballSizeChangeFactor);
-				if (transform.localScale.x >= 2f)
+				if (transform.localScale.x >= maxScale)
 					cubeAlternator = -1;
 				if (transform.localScale.x <= 0f) {
 					transform.localScale = new Vector3(.01f, .01f, .01f);

@@ -165,7 +165,7 @@ public class camera : MonoBehaviour {
 			GUI.Label(new Rect(0, -30, Screen.width, Screen.height), "Ⓐ to start (left mouse button)", commandsStyle);
 			commandsStyle.alignment = TextAnchor.LowerCenter;
 			commandsStyle.fontSize = 20;
-			commandsStyle.normal.textColor = new Color(1, 1, 1, 1);
+			commandsStyle.normal.textColor = Color.white;
             string t = "Ⓧ to reset (R), START to exit level (Esc)";
             if (PlayerPrefs.HasKey("hasCube"))
                 t += ", Ⓨ to cube (left mouse button)";
