@@ -30,7 +30,7 @@ public class fadeIn : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unused by the methods shown here.
+	/// Has no caller.
 	/// </summary>
 	void enableChildren(GameObject g, bool en) {
 		foreach (GameObject child in g.GetComponentsInChildren<GameObject>()) {

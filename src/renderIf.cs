@@ -14,8 +14,8 @@ public class renderIf : MonoBehaviour {
 		
 		// Update is called once per frame
 		void Update () {
-				// All three keys are required; an unset one reads as 0. Once inactive, Update
-				// stops.
+				// Shown while any of the three keys exceeds zero; an unset one reads as 0. Once
+				// inactive, Update stops.
 				gameObject.SetActive (PlayerPrefs.GetInt (target) > 0 || PlayerPrefs.GetInt (target2) > 0 || PlayerPrefs.GetInt (target3) > 0);
 		}
 }

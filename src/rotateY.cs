@@ -3,7 +3,7 @@ using UnityEngine;
 public class rotateY : MonoBehaviour {
 
 	/// <summary>
-	/// Not used by the code shown.
+	/// Unused.
 	/// </summary>
 	private float rotSpeed = 65.0f;
 	// Use this for initialization
