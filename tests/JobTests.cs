@@ -3,10 +3,10 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of shared/jobs.md, through the real scripts on the stand-in.</summary>
+/// <summary>One short test for each job the scripts offer, through the real scripts on the stand-in.</summary>
 public class JobTests : EngineTest {
 	[Fact]
-	public void J1_any_key_on_the_title_starts_the_intro() {
+	public void Any_key_on_the_title_starts_the_intro() {
 		Play("mainMenu");
 		Assert.True(Drawn("Press Any Key"));
 		Tap(KeyCode.Space);
@@ -15,7 +15,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J2_intro_hints_grow_with_z_until_the_ball_is_had() {
+	public void Intro_hints_grow_with_z_until_the_ball_is_had() {
 		PlayerPrefs.SetInt("hasBall", 1);
 		Play("intro");
 		Assert.False(PlayerPrefs.HasKey("hasBall"));
@@ -30,7 +30,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J3_W_pushes_the_ball_away_from_the_camera_and_the_speeder_follows() {
+	public void W_pushes_the_ball_away_from_the_camera_and_the_speeder_follows() {
 		Play("basic1");
 		ball b = Ball.GetComponent<ball>();
 		Host.Press(KeyCode.W);
@@ -44,7 +44,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J4_mouse_turns_the_speeder_and_the_wheel_saves_camSpeed() {
+	public void Mouse_turns_the_speeder_and_the_wheel_saves_camSpeed() {
 		Play("basic1");
 		Host.SetAxis("Mouse X", 100);
 		Host.Frame();
@@ -56,7 +56,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J5_a_wall_pulls_the_camera_in_and_clear_view_lets_it_out() {
+	public void A_wall_pulls_the_camera_in_and_clear_view_lets_it_out() {
 		Play("basic1");
 		Assert.Equal(GameObject.Find("speeder").transform, GameObject.Find("camera").transform.parent);
 		float normal = CameraDistance;
@@ -69,7 +69,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J6_Esc_leaves_a_level_for_the_saved_hub() {
+	public void Esc_leaves_a_level_for_the_saved_hub() {
 		PlayerPrefs.SetString("hub", "hubhub");
 		Play("basic1");
 		Tap(KeyCode.Escape);
@@ -78,7 +78,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J7_the_room_camera_orbits_then_hands_over_to_the_game_camera() {
+	public void The_room_camera_orbits_then_hands_over_to_the_game_camera() {
 		Play("room", () => {
 			Levels.Ball();
 			GameObject room = Levels.Obj("roomCam", 0, 5, -10);
@@ -101,7 +101,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J8_R_puts_every_object_back_as_it_started() {
+	public void R_puts_every_object_back_as_it_started() {
 		Play("basic2", () => {
 			Levels.Ball();
 			Levels.Obj("crate", 5, 1, 5).AddComponent<Rigidbody>();
@@ -122,7 +122,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J9_Y_swaps_ball_and_cube_once_the_cube_is_had() {
+	public void Y_swaps_ball_and_cube_once_the_cube_is_had() {
 		PlayerPrefs.SetInt("hasCube", 1);
 		Play("basic1");
 		GameObject box = GameObject.Find("box");
@@ -134,7 +134,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J10_B_drops_a_bomb_that_blows_up_after_two_and_a_half_seconds() {
+	public void B_drops_a_bomb_that_blows_up_after_two_and_a_half_seconds() {
 		PlayerPrefs.SetInt("hasBomb", 1);
 		Play("basic1");
 		Tap("B");
@@ -151,7 +151,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J11_a_goal_awards_a_gem_and_returns_to_the_hub_and_an_override_goes_on_with_none() {
+	public void A_goal_awards_a_gem_and_returns_to_the_hub_and_an_override_goes_on_with_none() {
 		PlayerPrefs.SetString("hub", "hubhub");
 		Play("basic1");
 		Enter(GameObject.Find("goal").transform);
@@ -169,7 +169,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J12_a_portal_saves_its_spot_and_loads_its_level_and_the_hub_returns_there() {
+	public void A_portal_saves_its_spot_and_loads_its_level_and_the_hub_returns_there() {
 		Directory.CreateDirectory("Resources");
 		Application.CaptureScreenshot("Resources/basic1_Preview.png");
 		Play("hubhub");
@@ -185,7 +185,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J13_teleports_falls_and_up_forces() {
+	public void Teleports_falls_and_up_forces() {
 		Play("pit", () => {
 			Levels.Ball();
 			Levels.Trigger<mapMinHeight>("faller", 0, -11, 0).sound = GameObject.Find("faller").GetComponent<AudioSource>();
@@ -211,7 +211,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J14_DeleteSave_wipes_and_restarts_and_exitGame_quits() {
+	public void DeleteSave_wipes_and_restarts_and_exitGame_quits() {
 		PlayerPrefs.SetInt("gems", 5);
 		Play("end", () => { Levels.Ball(); Levels.Trigger<DeleteSave>("wipe", 0, 0, 0); Levels.Trigger<exitGame>("exit", 0, 0, 0); });
 		Enter(GameObject.Find("exit").transform);
@@ -224,7 +224,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J15_pickups_give_their_power_once_and_hide() {
+	public void Pickups_give_their_power_once_and_hide() {
 		Play("shop", () => {
 			Levels.Ball();
 			Levels.Trigger<getBall>("getBall", 0, 0, 0);
@@ -246,7 +246,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J16_progress_displays_follow_the_keys_and_gems() {
+	public void Progress_displays_follow_the_keys_and_gems() {
 		Host.AddLevel("hall", () => {
 			Levels.Label<CompletionBanner>("banner").levels = new List<string> { "basic1", "basic2" };
 			Levels.Label<TextSpaceGemsOutOf>("outOf").spaceGems = 20;
@@ -281,7 +281,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J17_story_triggers_flip_gravity_and_stick_objects_to_the_player() {
+	public void Story_triggers_flip_gravity_and_stick_objects_to_the_player() {
 		Play("story", () => {
 			Levels.Ball();
 			Levels.Trigger<trigger1>("trigger1", 0, 0, 0);
@@ -311,7 +311,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J18_moving_scenery_moves_turns_scales_spawns_and_hides_frame_by_frame() {
+	public void Moving_scenery_moves_turns_scales_spawns_and_hides_frame_by_frame() {
 		Play("scenery", () => {
 			Levels.Ball();
 			Levels.Obj("crusher").AddComponent<BoxCrusher>();
@@ -368,7 +368,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J19_impacts_sound_by_speed_and_music_resumes_where_it_left_off() {
+	public void Impacts_sound_by_speed_and_music_resumes_where_it_left_off() {
 		PlayerPrefs.SetFloat("leftOffAt", 12);
 		Play("basic2", () => {
 			playFromLeftOff p = Levels.Ball().gameObject.AddComponent<playFromLeftOff>();
@@ -394,7 +394,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J20_M_after_a_win_restarts_in_mutate_mode_where_the_ball_spits_and_grows() {
+	public void M_after_a_win_restarts_in_mutate_mode_where_the_ball_spits_and_grows() {
 		PlayerPrefs.SetInt("won", 1);
 		PlayerPrefs.SetInt("gems", 9);
 		Play("basic1");
@@ -416,7 +416,7 @@ public class JobTests : EngineTest {
 	}
 
 	[Fact]
-	public void J21_the_final_goal_carries_the_ball_off_and_rolls_the_credits() {
+	public void The_final_goal_carries_the_ball_off_and_rolls_the_credits() {
 		Play("sat1", () => {
 			Levels.Ball();
 			SaturnTransition s = Levels.Trigger<SaturnTransition>("final", 0, 0, 0);
@@ -438,7 +438,7 @@ public class JobTests : EngineTest {
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J22_the_achievement_trigger_sets_every_achievement_when_Steam_runs(bool steam) {
+	public void The_achievement_trigger_sets_every_achievement_when_Steam_runs(bool steam) {
 		if (steam) Steamworks.SteamHost.Run("player", "ACH_WIN", "ACH_GEMS");
 		PlayerPrefs.SetFloat("mapX", 1);
 		Host.AddLevel("Map0", () => Levels.Ball());
